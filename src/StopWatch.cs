@@ -39,9 +39,12 @@ namespace Halide {
         }
 
         public void Stop() {
+            if (!IsRunning) {
+                return;
+            }
             IsRunning = false;
             StopDate = DateTime.Now;
-            // Each Stop adds its run to the total, so Start, Stop, Start, Stop sums both runs.
+            // Each Stop of a running watch adds its run to the total, so Start, Stop, Start, Stop sums both runs.
             _elapsedMs += TimeSpan.FromTicks(StopDate.Ticks - StartDate.Ticks).TotalMilliseconds;
         }
 

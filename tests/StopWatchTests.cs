@@ -21,6 +21,9 @@ namespace Halide.Tests {
             watch.Stop();
             Assert.False(watch.IsRunning);
             Assert.True(watch.ElapsedSeconds >= 3);
+            double total = watch.ElapsedMs;
+            watch.Stop();
+            Assert.Equal(total, watch.ElapsedMs);
         }
 
         [Fact]
